@@ -53,7 +53,7 @@ namespace ElraRix.Plugin
             set
             {
                 WSPluginSection sec = WSConfigurationPluginManager.GetInstance.GetSection( CFGSectionName );
-                if ( sec == null )
+                if ( sec == null || !sec.SectionVersion.Equals( this.VersionInfo ) )
                     sec = new WSPluginSection( VersionInfo );
 
                 sec.AddParameterAsAttibute( "LastWindowPosition", WSParseUtil.RectangleFToString( (RectangleF)value ) );
@@ -78,7 +78,7 @@ namespace ElraRix.Plugin
             set
             {
                 WSPluginSection sec = WSConfigurationPluginManager.GetInstance.GetSection( CFGSectionName );
-                if ( sec == null )
+                if ( sec == null || !sec.SectionVersion.Equals( this.VersionInfo ) )
                     sec = new WSPluginSection( this.VersionInfo );
 
                 sec.AddParameterAsAttibute( "Activated", WSParseUtil.BoolToString( value ) );
