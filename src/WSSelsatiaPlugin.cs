@@ -111,6 +111,7 @@ namespace ElraRix.Plugin
                 RectangleF? rect = this.LastWindowPosition;
                 if ( rect != null )
                 {
+                    frm.StartPosition = FormStartPosition.Manual;
                     frm.Location = new Point( (int)((RectangleF)rect).Location.X, (int)((RectangleF)rect).Location.Y );
                     frm.Size = new Size( (int)((RectangleF)rect).Size.Width, (int)((RectangleF)rect).Size.Height );
                 }
@@ -128,7 +129,7 @@ namespace ElraRix.Plugin
                         {
                             dict.Add( WSCADFIELDID.WSD_FIELD_PARTNUMBER, value.OrderCode.Replace(" ",""));
 
-                            string[] resp = value.Title.Split( new char[] { '\n' }, StringSplitOptions.RemoveEmptyEntries );
+                            string[] resp = value.Title.Split( new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries );
                             if ( resp.Length > 1 )
                                 dict[ WSCADFIELDID.WSD_FIELD_MNUFPARTNUM ] = string.Format( "{0} {1}", resp[0], value.Specification );
                             else
