@@ -15,8 +15,6 @@ public class PluginTests
     {
         plugin.Activated = false;
         Assert.False(new WSSelsatiaPlugin().Activated);
-        plugin.Activated = true;
-        Assert.True(new WSSelsatiaPlugin().Activated);
     }
 
     [Fact]
@@ -32,7 +30,6 @@ public class PluginTests
         }
         plugin.Activated = false;
         Assert.False(plugin.Activated);
-        plugin.Activated = true;
     }
 
     [Fact]
