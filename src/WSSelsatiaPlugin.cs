@@ -185,7 +185,7 @@ namespace ElraRix.Plugin
         }
 
         private string sCurrentAppVersion { get{ return "61"; }}
-        private string UpdatePathFormat { get{ return "http://www.elrarix.example/release/ELRARIX/{0}_Plugins/"; } }
+        private string UpdatePathFormat { get{ return "https://www.elrarix.example/release/ELRARIX/{0}_Plugins/"; } }
 
         public string VersionInfoURL(System.Version AppVersion)
         {

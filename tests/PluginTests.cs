@@ -42,7 +42,7 @@ public class PluginTests
     [Fact]
     public void UpdateAddresses()
     {
-        Assert.Equal("http://www.elrarix.example/release/ELRARIX/61_Plugins/Selsatia/Selsatia.xml", plugin.VersionInfoURL(new Version(6, 1)));
-        Assert.Equal("http://www.elrarix.example/release/ELRARIX/61_Plugins/Selsatia/Selsatia.plug", plugin.PackageURL(new Version(6, 1)));
+        Assert.Equal("https://www.elrarix.example/release/ELRARIX/61_Plugins/Selsatia/Selsatia.xml", plugin.VersionInfoURL(new Version(6, 1)));
+        Assert.Equal("https://www.elrarix.example/release/ELRARIX/61_Plugins/Selsatia/Selsatia.plug", plugin.PackageURL(new Version(6, 1)));
     }
 }
