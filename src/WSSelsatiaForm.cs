@@ -28,7 +28,7 @@ namespace ElraRix.Plugin
         public WSSelsatiaValue getInfo()
         {
             WSSelsatiaValue value = null;
-            string title = null, q = null, p = null, preis = null, eannummer = null;
+            string title = null, specification = null, orderCode = null, preis = null, eannummer = null;
 
             HtmlElementCollection h1s = this.selsatiaBrowser.Document.GetElementsByTagName("h1");
             if ( h1s.Count != 0 )
@@ -47,10 +47,10 @@ namespace ElraRix.Plugin
                             foreach( HtmlElement td in tr.Children )
                             {
                                 if ( td.GetAttribute("classname").Contains("ok_datasheet_col01") )
-                                    q = td.InnerText;
+                                    specification = td.InnerText;
                                 else
                                 if ( td.GetAttribute("classname").Contains("ok_datasheet_col1") )
-                                    p = td.InnerText;
+                                    orderCode = td.InnerText;
                                 else
                                 if ( td.GetAttribute("classname").Contains("ok_datasheet_col3") )
                                     preis = td.InnerText;
@@ -63,8 +63,8 @@ namespace ElraRix.Plugin
                 }
             }
 
-            if ( title != null && p != null )
-                value = new WSSelsatiaValue( title, q, p, preis, eannummer );
+            if ( title != null && orderCode != null )
+                value = new WSSelsatiaValue( title, specification, orderCode, preis, eannummer );
 
             return value;
         }
@@ -102,10 +102,10 @@ namespace ElraRix.Plugin
         public string Preis;
         public string EANNummer;
 
-        public WSSelsatiaValue(string title, string specifiation, string orderCode, string sPreis, string sEANNummer)
+        public WSSelsatiaValue(string title, string specification, string orderCode, string sPreis, string sEANNummer)
         {
             Title = title;
-            Specification = specifiation;
+            Specification = specification;
             OrderCode = orderCode;
             Preis = sPreis;
             EANNummer = sEANNummer;

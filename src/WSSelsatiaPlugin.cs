@@ -129,9 +129,9 @@ namespace ElraRix.Plugin
                         {
                             dict.Add( WSCADFIELDID.WSD_FIELD_PARTNUMBER, value.OrderCode.Replace(" ",""));
 
-                            string[] resp = value.Title.Split( new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries );
-                            if ( resp.Length > 1 )
-                                dict[ WSCADFIELDID.WSD_FIELD_MNUFPARTNUM ] = string.Format( "{0} {1}", resp[0], value.Specification );
+                            string[] titleLines = value.Title.Split( new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries );
+                            if ( titleLines.Length > 1 )
+                                dict[ WSCADFIELDID.WSD_FIELD_MNUFPARTNUM ] = string.Format( "{0} {1}", titleLines[0], value.Specification );
                             else
                                 dict[ WSCADFIELDID.WSD_FIELD_MNUFPARTNUM ] = string.Format( "{0} {1}", value.Title.Replace( "\r\n", " " ), value.Specification );
 
