@@ -32,7 +32,7 @@ namespace ElraRix.Plugin
 
             HtmlElementCollection h1s = this.selsatiaBrowser.Document.GetElementsByTagName("h1");
             if ( h1s.Count != 0 )
-                title = ( h1s[0] as HtmlElement ).InnerText;
+                title = h1s[0].InnerText;
 
             HtmlElement reiter = this.selsatiaBrowser.Document.GetElementById( "f_add" );
 

@@ -112,8 +112,8 @@ namespace ElraRix.Plugin
                 if ( rect != null )
                 {
                     frm.StartPosition = FormStartPosition.Manual;
-                    frm.Location = new Point( (int)((RectangleF)rect).Location.X, (int)((RectangleF)rect).Location.Y );
-                    frm.Size = new Size( (int)((RectangleF)rect).Size.Width, (int)((RectangleF)rect).Size.Height );
+                    frm.Location = new Point( (int)rect.Value.Location.X, (int)rect.Value.Location.Y );
+                    frm.Size = new Size( (int)rect.Value.Size.Width, (int)rect.Value.Size.Height );
                 }
          
                 // Show the dialog.
